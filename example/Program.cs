@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Example {
@@ -35,7 +36,7 @@ public static class Example {
 					hidingpoint.transform.position = new Vector3(20 + j, 0, 40);
 				}
 			}
-			typeof(MISSITIONMANAGER).GetField("enemieslevel" + (i + 1)).SetValue(manager, group);
+			Group(i + 1).SetValue(manager, group);
 		}
 		manager.mainpanel = Panel("mainpanel", true);
 		manager.missionpasspanel = Panel("missionpasspanel", false);
@@ -44,6 +45,9 @@ public static class Example {
 		manager.level9helicopter.SetActive(false);
 		return manager;
 	}
+
+	// The manager's field enemieslevelN, which the inspector fills.
+	static FieldInfo Group(int n) { return typeof(MISSITIONMANAGER).GetField("enemieslevel" + n); }
 
 	static dfPanel Panel(string name, bool on) {
 		GameObject panel = new GameObject(name);
@@ -67,7 +71,7 @@ public static class Example {
 
 	// The numbers of the enemy groups that still have an enemy's parent in the scene.
 	public static int[] GroupsLeft(MISSITIONMANAGER manager) {
-		return Enumerable.Range(1, 10).Where(n => ((GameObject[])typeof(MISSITIONMANAGER).GetField("enemieslevel" + n).GetValue(manager)).Any(e => e.transform.parent != null)).ToArray();
+		return Enumerable.Range(1, 10).Where(n => ((GameObject[])Group(n).GetValue(manager)).Any(e => e.transform.parent != null)).ToArray();
 	}
 
 	public static string Showing(MISSITIONMANAGER manager) {

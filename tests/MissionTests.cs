@@ -17,8 +17,6 @@ public class MissionTests {
 		return Example.BuildScene();
 	}
 
-	// The jobs
-
 	[Theory]
 	[InlineData(1, new[] { 1, 2, 8 })]
 	[InlineData(2, new[] { 2 })]
@@ -69,8 +67,6 @@ public class MissionTests {
 		Example.Play(new[] { "kill" }, 0);
 		Assert.True(manager.level9helicopter.activeSelf);
 	}
-
-	// The rules the jobs rest on
 
 	[Fact]
 	public void PanelsStayUntilTheDelayHasRun() {
